@@ -35,6 +35,7 @@ namespace Tip8
             // written.
             System.Console.WriteLine(val==Week.ValueTemp);
 
+            NewMethod2();
 
         }
 

@@ -12,13 +12,11 @@ namespace Tip54
         {
             set
             {
-                // Handlers run before the new value is stored, so Name still returns the old
-                // value.
+                name = value;
                 if (NameChanged != null)
                 {
                     NameChanged(this, null);
                 }
-                name = value;
             }
 
             get
