@@ -150,6 +150,25 @@ namespace Tests
         }
 
         [Fact]
+        public void Tip28_PrintsPeopleOver20WithAnELaterInTheName()
+        {
+            string rows = "INSERT INTO Person (Name, Age) VALUES ('Peter', 30);\n"
+                + "INSERT INTO Person (Name, Age) VALUES ('Ed', 35);\n"
+                + "INSERT INTO Person (Name, Age) VALUES ('Ben', 19);\n"
+                + "INSERT INTO Person (Name, Age) VALUES ('Tom', 50);\n"
+                + "INSERT INTO Person (Name, Age) VALUES ('Steve', 21);\n";
+            string server = Path.Combine(Run.Root, "stubs", "SqlServer", "bin", "Debug", "net10.0", "SqlServer.dll");
+            string schema = Path.Combine(Run.Root, "014_Tip28", "Temp.sql");
+            using (var sqlServer = new Run("dotnet", Run.Quote(server) + " " + Run.Quote(schema) + " people.sql",
+                folder => File.WriteAllText(Path.Combine(folder, "people.sql"), rows)))
+            {
+                Assert.True(sqlServer.WaitFor("Listening"), sqlServer.Output);
+                Assert.Equal(0, RunToEnd("014_Tip28", out string output));
+                Assert.Equal(Lines("Name:Peter\tAge:30", "Name:Steve\tAge:21"), output);
+            }
+        }
+
+        [Fact]
         public void Tip78_StatusThreadRunsBesideBusyThreads()
         {
             using (var run = new Run("015_Tip78"))

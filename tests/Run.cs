@@ -19,11 +19,15 @@ namespace Tests
         readonly Process process;
 
         public Run(string program, Action<string> prepare = null)
+            : this("mono", Quote(Path.Combine(Root, program, "bin", "Debug", "net48", program.Substring(program.IndexOf('_') + 1) + ".exe")), prepare)
+        {
+        }
+
+        public Run(string command, string arguments, Action<string> prepare)
         {
             Directory.CreateDirectory(Folder);
             prepare?.Invoke(Folder);
-            string exe = Path.Combine(Root, program, "bin", "Debug", "net48", program.Substring(program.IndexOf('_') + 1) + ".exe");
-            var info = new ProcessStartInfo("mono", "\"" + exe + "\"")
+            var info = new ProcessStartInfo(command, arguments)
             {
                 WorkingDirectory = Folder,
                 UseShellExecute = false,
@@ -45,6 +49,11 @@ namespace Tests
             process.Start();
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
+        }
+
+        public static string Quote(string path)
+        {
+            return "\"" + path + "\"";
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -9,7 +10,7 @@ namespace Tip28
     {
         static void Main(string[] args)
         {
-            DataContext dataContext = new DataContext("server=192.168.0.102;database=Temp;uid=sa;pwd=<password>");
+            DataContext dataContext = new DataContext(ConfigurationManager.ConnectionStrings["Temp"].ConnectionString);
             Table<Person> peson = dataContext.GetTable<Person>();
             IQueryable<Person> query = from p in peson where p.Age > 20 select p;
 
