@@ -102,7 +102,7 @@ namespace Tests
         public void Tip112_SecondRaiseOverflows()
         {
             Assert.NotEqual(0, RunToEnd("008_Tip112", out string output));
-            Assert.StartsWith("第一次加薪，工资总数：65535\n", output);
+            Assert.Contains("第一次加薪，工资总数：65535\n", output);
             Assert.Contains("System.OverflowException", output);
             Assert.DoesNotContain("第二次加薪", output);
         }

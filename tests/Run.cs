@@ -57,7 +57,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Standard output and error as printed so far, lines ended by '\n'.
+        /// Standard output and error as printed so far, lines ended by '\n'; the two are read
+        /// apart, so lines of one can come before earlier lines of the other.
         /// </summary>
         public string Output
         {
