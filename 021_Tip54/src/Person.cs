@@ -15,7 +15,7 @@ namespace Tip54
                 name = value;
                 if (NameChanged != null)
                 {
-                    NameChanged(this, null);
+                    NameChanged(this, EventArgs.Empty);
                 }
             }
 
