@@ -8,8 +8,8 @@ namespace Tip115
 	{
 		static void Main()
 		{
-			string time = GetFileHash(@"C:\temp.txt");
-			Console.WriteLine("文件MD5-HASH值为：{0}", time);
+			string hash = GetFileHash(@"C:\temp.txt");
+			Console.WriteLine("文件MD5-HASH值为：{0}", hash);
 		}
         
 		public static string GetFileHash(string filePath)
