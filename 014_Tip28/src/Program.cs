@@ -11,8 +11,8 @@ namespace Tip28
         static void Main(string[] args)
         {
             DataContext dataContext = new DataContext(ConfigurationManager.ConnectionStrings["Temp"].ConnectionString);
-            Table<Person> peson = dataContext.GetTable<Person>();
-            IQueryable<Person> query = from p in peson where p.Age > 20 select p;
+            Table<Person> persons = dataContext.GetTable<Person>();
+            IQueryable<Person> query = from p in persons where p.Age > 20 select p;
 
             // Composes onto the unexecuted query, so both filters are translated into one SQL
             // statement. IndexOf > 0 excludes names where 'e' is only the first character.
