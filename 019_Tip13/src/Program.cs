@@ -6,14 +6,12 @@ namespace Tip13
     {
         static void Main(string[] args)
         {
-            Person ps = new Person();
-            ps.FirstName = "Lena";
-            ps.LastName = "Wu";
-            ps.IDCode = @"NB123";
+            Person person = new Person();
+            person.FirstName = "Lena";
+            person.LastName = "Wu";
+            person.IDCode = @"NB123";
 
-            // person.ToString() with no arguments depends on Person's own override, which is not
-            // shown here.
-            Person person = ps;
+            // person.ToString() with no arguments uses Person's own override.
             Console.WriteLine(person.ToString());
 
             var formatter=new PersonFomatter();
